@@ -25,7 +25,7 @@ namespace CC1
         }
 
         // Runs one statement on ipvoip beside DBConnectV2; values are @p0, @p1, ...
-        static object Sql(string query, params object[] values)
+        static int Sql(string query, params object[] values)
         {
             using (var connection = new MySqlConnection("SERVER=" + server + ";DATABASE=ipvoip;Uid=" + user + ";Pwd=" + pass + ";CHARSET=utf8mb4;"))
             {
@@ -57,7 +57,7 @@ namespace CC1
         public void Job2_login_gives_the_agent_id_only_for_the_right_password()
         {
             Assert.Equal("5ebe2294ecd0e0f08eab7690d2a6ee69", db.CalculateMD5Hash("secret"));
-            int id = (int)Sql("INSERT INTO agentclub (userGroup,name,family,`user`,pass,number,mail) VALUES (3,'رضا','احمدی','reza',@p0,201,'r@club.ir')", db.CalculateMD5Hash("secret"));
+            int id = Sql("INSERT INTO agentclub (userGroup,name,family,`user`,pass,number,mail) VALUES (3,'رضا','احمدی','reza',@p0,201,'r@club.ir')", db.CalculateMD5Hash("secret"));
 
             Assert.Equal(id, db.isUserCorrect("reza", "secret"));
             Assert.Equal(-1, db.isUserCorrect("reza", "Secret"));
@@ -70,9 +70,9 @@ namespace CC1
         [Fact]
         public void Job3_each_permission_is_granted_only_to_the_groups_that_hold_it()
         {
-            int sms = (int)Sql("SELECT id FROM permissionclub WHERE menu='ارسال پیامک'");
-            int list = (int)Sql("SELECT id FROM permissionclub WHERE menu='لیست مشتریان'");
-            int grant = (int)Sql("INSERT INTO setpermclub (userGroup,actionID,status) VALUES (1,@p0,1)", sms);
+            int sms = Sql("SELECT id FROM permissionclub WHERE menu='ارسال پیامک'");
+            int list = Sql("SELECT id FROM permissionclub WHERE menu='لیست مشتریان'");
+            int grant = Sql("INSERT INTO setpermclub (userGroup,actionID,status) VALUES (1,@p0,1)", sms);
             Sql("INSERT INTO setpermclub (userGroup,actionID,status) VALUES (2,@p0,1)", list);
             var smsOnly = new agentclub { Usergroup = 1 };
             var listOnly = new agentclub { Usergroup = 2 };
@@ -155,15 +155,16 @@ namespace CC1
             Assert.Equal(new[] { a }, db.Search("1234", "NUM").Select(c => c.Id));
             Assert.Equal(new[] { b }, db.Search("مهند", "PRE").Select(c => c.Id));
             Assert.Equal(new[] { a }, db.Search("سارا", "NAME").Select(c => c.Id));
-            Assert.Equal(new[] { b }, db.Search("سارا", "FAMILY").Select(c => c.Id));
-            Assert.Equal("نامی", db.Search("سارا", "FAMILY")[0].FirstName);
+            var family = db.Search("سارا", "FAMILY");
+            Assert.Equal(new[] { b }, family.Select(c => c.Id));
+            Assert.Equal("نامی", family[0].FirstName);
             Assert.Empty(db.Search("سارا", "MAIL"));
         }
 
         [Fact]
         public void Job9_a_customer_joins_a_group_by_its_title_and_an_unknown_title_adds_nothing()
         {
-            int vip = (int)Sql("INSERT INTO customergroupclub (title) VALUES ('ویژه')");
+            int vip = Sql("INSERT INTO customergroupclub (title) VALUES ('ویژه')");
             int id = Customer("", "نادر", "صادقی");
 
             db.set_customergclubid(id, "ویژه");
@@ -190,7 +191,7 @@ namespace CC1
         {
             Sql("INSERT INTO clubdatabase (username,password,addr,port) VALUES ('club','pw','localhost',3306)");
             Sql("INSERT INTO emailpanelclub (uname,passwd,smtpAddr,smtpPort,status) VALUES ('mailer','mpw','smtp.local','587',1)");
-            int group = (int)Sql("INSERT INTO groupsclub (title) VALUES ('پشتیبانی')");
+            int group = Sql("INSERT INTO groupsclub (title) VALUES ('پشتیبانی')");
             Sql("INSERT INTO smspanelclub (userName,pass,requestNum,isSimpleSMS,status) VALUES ('sms','spw','3000',1,0)");
             Sql("INSERT INTO defaultsmstxtclub (caption,text) VALUES ('خوش‌آمد','به باشگاه خوش آمدید'), ('تولد','تولدتان مبارک')");
 
