@@ -30,7 +30,7 @@ namespace CC1
         {
             
             double unixTimestamp = (System.TimeZoneInfo.ConvertTimeToUtc(_dateTime) - new DateTime(1970, 1, 1, 0, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
-            return unixTimestamp.ToString();
+            return unixTimestamp.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
         private string DateTimeToUnixTimestamp(string _dateTime)
         {
@@ -607,9 +607,15 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@calltext", cl.Calltext);
 
                 //Execute command
-                cmd.ExecuteNonQuery();
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
             }
         }
 
@@ -631,10 +637,16 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@lastcalldate", DateTimeToUnixTimestamp(cc.Lastcalldate));
                 cmd.Parameters.AddWithValue("@mail", cc.Mail);
                 //Execute command
-                cmd.ExecuteNonQuery();
-                getlastid = cmd.LastInsertedId;
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                    getlastid = cmd.LastInsertedId;
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
                 
             }
             return getlastid;
@@ -654,9 +666,15 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@cash", ccc.Cash);
 
                 //Execute command
-                cmd.ExecuteNonQuery();
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
             }
             
         }
@@ -676,16 +694,22 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@usedate", DateTimeToUnixTimestamp(cclc.Usedate));
 
                 //Execute command
-                cmd.ExecuteNonQuery();
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
             }
         }
         public string CalculateMD5Hash(string input)
         {
             string surs = input;
           
-            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(surs);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(surs);
             var md5 = System.Security.Cryptography.MD5.Create();
             byte[] hash = md5.ComputeHash(bytes);
             string ret = BitConverter.ToString(hash).Replace("-", "").ToLower();
@@ -937,9 +961,15 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@customernumbers", _phoneNumber);
 
                 //Execute command
-                cmd.ExecuteNonQuery();
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
             }
         }
         internal void set_customernumberclub(string ID_customer, string _new_PhoneNumber)
@@ -956,9 +986,15 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@customernumbers", _new_PhoneNumber);
 
                 //Execute command
-                cmd.ExecuteNonQuery();
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
             }
         }
         internal List<Custommer> Search(string searchText, string searchType)
@@ -1155,10 +1191,16 @@ namespace CC1
                 cmd.Parameters.AddWithValue("@lastcalldate", DateTimeToUnixTimestamp(cc.Lastcalldate));
                 cmd.Parameters.AddWithValue("@id", cc.Id);
                 //Execute command
-                cmd.ExecuteNonQuery();
-                getlastid = cmd.LastInsertedId;
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                    getlastid = cmd.LastInsertedId;
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
 
             }
 
@@ -1217,9 +1259,15 @@ namespace CC1
                 MySqlCommand cmd = new MySqlCommand(query, connection);
 
                 //Execute command
-                cmd.ExecuteNonQuery();
-                //close connection
-                this.CloseConnection();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    //close connection
+                    this.CloseConnection();
+                }
             }
         }
 
@@ -1365,14 +1413,14 @@ namespace CC1
         }
         internal bool CustomerExist8number(string _customernumbers)
         {
-            _customernumbers = _customernumbers.Substring(_customernumbers.Length - 8);
+            _customernumbers = _customernumbers.Length < 8 ? _customernumbers : "%" + _customernumbers.Substring(_customernumbers.Length - 8);
             string query = "SELECT EXISTS(SELECT 1 FROM customernumberclub WHERE customernumbers LIKE @customernumbers);";
             int result = -1;
             //Open connection
             if (this.OpenConnection() == true)
             {
                 MySqlCommand myCommand = new MySqlCommand(query, connection);
-                myCommand.Parameters.AddWithValue("@customernumbers", "%" + _customernumbers);
+                myCommand.Parameters.AddWithValue("@customernumbers", _customernumbers);
                 result = int.Parse(myCommand.ExecuteScalar() + "");
                 this.CloseConnection();
                 if (result > 0)
@@ -1393,7 +1441,7 @@ namespace CC1
 
         internal string CustomerNewNumber(string _customernumbers)
         {
-            _customernumbers = _customernumbers.Substring(_customernumbers.Length - 8);
+            _customernumbers = _customernumbers.Length < 8 ? _customernumbers : "%" + _customernumbers.Substring(_customernumbers.Length - 8);
             customernumberclub _customernumberclub = new customernumberclub();
             try
             {
@@ -1402,7 +1450,7 @@ namespace CC1
                 if (this.OpenConnection() == true)
                 {
                     MySqlDataAdapter da = new MySqlDataAdapter(query, connection);
-                    da.SelectCommand.Parameters.AddWithValue("@customernumbers", "%" + _customernumbers);
+                    da.SelectCommand.Parameters.AddWithValue("@customernumbers", _customernumbers);
                     DataSet ds = new DataSet();
                     da.Fill(ds);
                     _customernumberclub.Id = int.Parse(ds.Tables[0].Rows[0]["id"] + "");

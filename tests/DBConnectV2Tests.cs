@@ -62,6 +62,9 @@ namespace CC1
             Assert.Equal(id, db.isUserCorrect("reza", "secret"));
             Assert.Equal(-1, db.isUserCorrect("reza", "Secret"));
             Assert.Equal(-1, db.isUserCorrect("nobody", "secret"));
+            int neda = Sql("INSERT INTO agentclub (userGroup,name,family,`user`,pass,number,mail) VALUES (3,'ندا','','neda',MD5(@p0),202,'')", "رمز");
+            Assert.Equal(neda, db.isUserCorrect("neda", "رمز"));
+            Assert.Equal(-1, db.isUserCorrect("neda", "راز"));
             agentclub agent = db.get_agentclub(id);
             Assert.Equal(new object[] { id, 3, "رضا", "احمدی", "reza", 201, "r@club.ir" },
                 new object[] { agent.Id, agent.Usergroup, agent.Name, agent.Family, agent.User, agent.Number, agent.Mail });
@@ -118,13 +121,15 @@ namespace CC1
         [Fact]
         public void Job6_a_caller_is_known_by_the_exact_number_or_its_last_8_digits()
         {
-            Customer("", "سارا", "نوری", "09123456789");
+            Customer("", "سارا", "نوری", "09123456789", "201");
 
             Assert.True(db.CustomerExist("09123456789"));
             Assert.False(db.CustomerExist("+989123456789"));
             Assert.True(db.CustomerExist8number("+989123456789"));
             Assert.Equal("09123456789", db.CustomerNewNumber("+989123456789"));
             Assert.False(db.CustomerExist8number("09129999999"));
+            Assert.False(db.CustomerExist8number("789"));
+            Assert.Equal("201", db.CustomerNewNumber("201"));
         }
 
         [Fact]
@@ -213,6 +218,10 @@ namespace CC1
             Assert.Equal("86400", DBConnectV2.DateTimeToUnixTimestamp(utc));
             Assert.Equal(utc.ToLocalTime(), DBConnectV2.UnixTimeStampToDateTime("86400"));
             Assert.Equal(DateTimeKind.Local, DBConnectV2.UnixTimeStampToDateTime("86400").Kind);
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fa-IR");
+            try { Assert.Equal("86400.5", DBConnectV2.DateTimeToUnixTimestamp(utc.AddMilliseconds(500))); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }
