@@ -39,11 +39,11 @@ namespace CC1
         }
         public static DateTime UnixTimeStampToDateTime(string _unixTimeStamp)
         {
-            double miliseconds = Convert.ToDouble(_unixTimeStamp);
+            double seconds = Convert.ToDouble(_unixTimeStamp);
 
             // Unix timestamp is seconds past epoch
             System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0, System.DateTimeKind.Utc);
-            dtDateTime = dtDateTime.AddSeconds(miliseconds).ToLocalTime();
+            dtDateTime = dtDateTime.AddSeconds(seconds).ToLocalTime();
             return dtDateTime;
         }
 
