@@ -370,7 +370,7 @@ namespace CC1
             customernumberclub _customernumberclub = new customernumberclub();
             try
             {
-                string query = "SELECT * FROM customernumberclub WHERE customerID=" + _customerID; ;
+                string query = "SELECT * FROM customernumberclub WHERE customerID=" + _customerID;
                 //Open connection
                 if (this.OpenConnection() == true)
                 {
@@ -707,9 +707,7 @@ namespace CC1
         }
         public string CalculateMD5Hash(string input)
         {
-            string surs = input;
-          
-            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(surs);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(input);
             var md5 = System.Security.Cryptography.MD5.Create();
             byte[] hash = md5.ComputeHash(bytes);
             string ret = BitConverter.ToString(hash).Replace("-", "").ToLower();
@@ -873,8 +871,7 @@ namespace CC1
         }
         internal List<string> get_listcustomernumberclub(string _customerID)
         {
-            List<string> _customernumberclublist = new List<string>()
-;            List<customernumberclub> _customernumberclub = new List<customernumberclub>();
+            List<string> _customernumberclublist = new List<string>();
             try
             {
                 string query = "SELECT * FROM customernumberclub where customerid =@customerid;";
@@ -888,7 +885,6 @@ namespace CC1
 
                     while (dataReader.Read())
                     {
-                        customernumberclub c = new customernumberclub();
                         _customernumberclublist.Add(dataReader["customernumbers"] + "");
                     }
 
@@ -1000,7 +996,6 @@ namespace CC1
         internal List<Custommer> Search(string searchText, string searchType)
         {
             List<Custommer> _Custommers = new List<Custommer>();
-            Custommer _Custommer = new Custommer();
             try
             {
                 string query="";
@@ -1174,7 +1169,6 @@ namespace CC1
 
         internal void update_customerclub(customerclub cc)
         {
-            long getlastid = 0;
             string query = "UPDATE customerclub SET shenase=@shenase, firstname=@firstname, lastname=@lastname, mail=@mail, lastcalldate=@lastcalldate WHERE id=@id";
                
  
@@ -1194,7 +1188,6 @@ namespace CC1
                 try
                 {
                     cmd.ExecuteNonQuery();
-                    getlastid = cmd.LastInsertedId;
                 }
                 finally
                 {
@@ -1314,7 +1307,6 @@ namespace CC1
             //take the usergg
             int usergg = _agentclub.Usergroup;
 
-            setpermclub _setpermclub = new setpermclub();
             string query = "SELECT * FROM setpermclub where userGroup =" + usergg;
 
             try
@@ -1380,7 +1372,6 @@ namespace CC1
             //take the usergg
             int usergg = _agentclub.Usergroup;
 
-            setpermclub _setpermclub = new setpermclub();
             string query = "SELECT * FROM setpermclub where userGroup =" + usergg;
 
             try
