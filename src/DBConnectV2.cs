@@ -713,10 +713,10 @@ namespace CC1
             string ret = BitConverter.ToString(hash).Replace("-", "").ToLower();
             return ret;
         }
-        internal int isUserCorrect(string _uname2, string _passwd2)
+        internal int isUserCorrect(string _uname, string _passwd)
         {
             agentclub _agentclub = new agentclub();
-            _passwd2 = CalculateMD5Hash(_passwd2);
+            _passwd = CalculateMD5Hash(_passwd);
             try
             {
                 string query = "SELECT * FROM agentclub WHERE user=@user;";
@@ -726,7 +726,7 @@ namespace CC1
                 if (this.OpenConnection() == true)
                 {
                     MySqlDataAdapter da = new MySqlDataAdapter(query, connection);
-                    da.SelectCommand.Parameters.AddWithValue("@user", _uname2);
+                    da.SelectCommand.Parameters.AddWithValue("@user", _uname);
                     DataSet ds = new DataSet();
                     da.Fill(ds);
                     _agentclub.Id = int.Parse(ds.Tables[0].Rows[0]["id"] + "");
@@ -748,7 +748,7 @@ namespace CC1
                 this.CloseConnection();
             }
 
-            if (_agentclub.Pass == _passwd2)
+            if (_agentclub.Pass == _passwd)
             {
                 return _agentclub.Id;
             }
@@ -905,7 +905,7 @@ namespace CC1
         internal List<CallDetails> getAllCallDetail(string _callerID)
         {
             string _customerID = getBaseNumber(_callerID);
-            List<CallDetails> companyDetailList = new List<CallDetails>();
+            List<CallDetails> callDetailList = new List<CallDetails>();
 
             try
             {
@@ -923,7 +923,7 @@ namespace CC1
                         callDetail.CallDateTime = UnixTimeStampToDateTime(dataReader["calldate"] + "");
                         callDetail.CallDetail = dataReader["calltext"] + "";
                         callDetail.CallerIdNumber = dataReader["customernumber"] + "";
-                        companyDetailList.Add(callDetail);
+                        callDetailList.Add(callDetail);
                     }
 
                     //close Data Reader
@@ -940,7 +940,7 @@ namespace CC1
 
 
             }
-            return companyDetailList;
+            return callDetailList;
 
         }
 
@@ -1051,7 +1051,7 @@ namespace CC1
 
         private List<Custommer> SerarchByNumber(string searchText)
         {
-            List<Custommer> _customerclublist = new List<Custommer>();
+            List<Custommer> _custommerlist = new List<Custommer>();
             string query = "SELECT * FROM customernumberclub WHERE customernumbers LIKE @search LIMIT 50";
             List<int> ids = new List<int>();
             //search id in customernumberclub that has
@@ -1096,12 +1096,12 @@ namespace CC1
 
                         while (dataReader.Read())
                         {
-                            Custommer _customerclub = new Custommer();
-                            _customerclub.Id = (int)dataReader["id"];
-                            _customerclub.PrefixName = (dataReader["shenase"] + "");
-                            _customerclub.FirstName = (dataReader["firstname"] + "");
-                            _customerclub.LastName = (dataReader["lastname"] + "");
-                            _customerclublist.Add(_customerclub);
+                            Custommer _custommer = new Custommer();
+                            _custommer.Id = (int)dataReader["id"];
+                            _custommer.PrefixName = (dataReader["shenase"] + "");
+                            _custommer.FirstName = (dataReader["firstname"] + "");
+                            _custommer.LastName = (dataReader["lastname"] + "");
+                            _custommerlist.Add(_custommer);
                         }
 
                         //close Data Reader
@@ -1119,7 +1119,7 @@ namespace CC1
             }
 
 
-            return _customerclublist;
+            return _custommerlist;
         }
 
         internal List<defaultsmstxtclub> get_All_defaultsmstxtclub()
@@ -1304,10 +1304,10 @@ namespace CC1
             
             //take the id of SMS Question
             int id_sms = get_permissionclub("ارسال پیامک");
-            //take the usergg
-            int usergg = _agentclub.Usergroup;
+            //take the usergroup
+            int usergroup = _agentclub.Usergroup;
 
-            string query = "SELECT * FROM setpermclub where userGroup =" + usergg;
+            string query = "SELECT * FROM setpermclub where userGroup =" + usergroup;
 
             try
             {
@@ -1318,8 +1318,8 @@ namespace CC1
 
                     while (dataReader.Read())
                     {
-                        int _id_sms_for_ggid = int.Parse(dataReader["actionid"] + "");
-                        if (_id_sms_for_ggid == id_sms)
+                        int _actionid = int.Parse(dataReader["actionid"] + "");
+                        if (_actionid == id_sms)
                             return true;
                     }
                     //close Data Reader
@@ -1368,11 +1368,11 @@ namespace CC1
         internal bool get_permissionListCustomer(agentclub _agentclub)
         {
             //take the id of  list of Custommer Question
-            int id_sms = get_permissionclub("لیست مشتریان");
-            //take the usergg
-            int usergg = _agentclub.Usergroup;
+            int id_listcustomer = get_permissionclub("لیست مشتریان");
+            //take the usergroup
+            int usergroup = _agentclub.Usergroup;
 
-            string query = "SELECT * FROM setpermclub where userGroup =" + usergg;
+            string query = "SELECT * FROM setpermclub where userGroup =" + usergroup;
 
             try
             {
@@ -1383,8 +1383,8 @@ namespace CC1
 
                     while (dataReader.Read())
                     {
-                        int _id_sms_for_ggid = int.Parse(dataReader["actionid"] + "");
-                        if (_id_sms_for_ggid == id_sms)
+                        int _actionid = int.Parse(dataReader["actionid"] + "");
+                        if (_actionid == id_listcustomer)
                             return true;
                     }
                     //close Data Reader
