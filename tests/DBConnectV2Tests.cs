@@ -46,7 +46,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job1_each_call_opens_and_closes_its_own_connection_to_ipvoip()
+        public void each_call_opens_and_closes_its_own_connection_to_ipvoip()
         {
             Sql("INSERT INTO customergroupclub (title) VALUES ('طلایی')");
             Assert.Equal(new[] { "طلایی" }, db.get_All_CustomerGroups());
@@ -54,7 +54,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job2_login_gives_the_agent_id_only_for_the_right_password()
+        public void login_gives_the_agent_id_only_for_the_right_password()
         {
             Assert.Equal("5ebe2294ecd0e0f08eab7690d2a6ee69", db.CalculateMD5Hash("secret"));
             int id = Sql("INSERT INTO agentclub (userGroup,name,family,`user`,pass,number,mail) VALUES (3,'رضا','احمدی','reza',@p0,201,'r@club.ir')", db.CalculateMD5Hash("secret"));
@@ -71,7 +71,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job3_each_permission_is_granted_only_to_the_groups_that_hold_it()
+        public void each_permission_is_granted_only_to_the_groups_that_hold_it()
         {
             int sms = Sql("SELECT id FROM permissionclub WHERE menu='ارسال پیامک'");
             int list = Sql("SELECT id FROM permissionclub WHERE menu='لیست مشتریان'");
@@ -89,7 +89,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job4_a_customer_is_stored_read_back_and_updated()
+        public void a_customer_is_stored_read_back_and_updated()
         {
             var joined = new DateTime(2024, 3, 20, 9, 15, 0, DateTimeKind.Local);
             var customer = new customerclub { Shenase = "آقای", Firstname = "علی", Lastname = "محمدی", Mail = "ali@club.ir", Membershipdate = joined, Lastcalldate = joined };
@@ -105,7 +105,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job5_numbers_are_added_listed_found_and_removed()
+        public void numbers_are_added_listed_found_and_removed()
         {
             int id = Customer("", "مریم", "کریمی", "09121110000");
             db.set_customernumberclub(new customernumberclub { Customerid = id, Customernumbers = "02188880000" });
@@ -119,7 +119,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job6_a_caller_is_known_by_the_exact_number_or_its_last_8_digits()
+        public void a_caller_is_known_by_the_exact_number_or_its_last_8_digits()
         {
             Customer("", "سارا", "نوری", "09123456789", "201");
 
@@ -133,7 +133,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job7_the_newest_call_of_the_customer_comes_back_across_its_numbers()
+        public void the_newest_call_of_the_customer_comes_back_across_its_numbers()
         {
             int id = Customer("", "حسن", "رضایی", "09121112222", "2001");
             var day = new DateTime(2024, 5, 1, 10, 0, 0, DateTimeKind.Local);
@@ -152,7 +152,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job8_search_finds_customers_by_number_prefix_name_or_family()
+        public void search_finds_customers_by_number_prefix_name_or_family()
         {
             int a = Customer("دکتر", "سارا", "نامی", "09131234567");
             int b = Customer("مهندس", "نامی", "سارا", "09351112233");
@@ -167,7 +167,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job9_a_customer_joins_a_group_by_its_title_and_an_unknown_title_adds_nothing()
+        public void a_customer_joins_a_group_by_its_title_and_an_unknown_title_adds_nothing()
         {
             int vip = Sql("INSERT INTO customergroupclub (title) VALUES ('ویژه')");
             int id = Customer("", "نادر", "صادقی");
@@ -179,7 +179,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job10_card_and_balance_log_rows_store_and_read_back()
+        public void card_and_balance_log_rows_store_and_read_back()
         {
             var used = new DateTime(2024, 6, 1, 18, 45, 30, DateTimeKind.Local);
             db.set_customercardclub(new customercardclub { Customerid = 4, Cardid = "6037-99", Cash = "150000" });
@@ -192,7 +192,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job11_panel_settings_read_from_their_tables()
+        public void panel_settings_read_from_their_tables()
         {
             Sql("INSERT INTO clubdatabase (username,password,addr,port) VALUES ('club','pw','localhost',3306)");
             Sql("INSERT INTO emailpanelclub (uname,passwd,smtpAddr,smtpPort,status) VALUES ('mailer','mpw','smtp.local','587',1)");
@@ -212,7 +212,7 @@ namespace CC1
         }
 
         [Fact]
-        public void Job12_dates_are_unix_seconds_read_back_as_the_same_local_time()
+        public void dates_are_unix_seconds_read_back_as_the_same_local_time()
         {
             var utc = new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc);
             Assert.Equal("86400", DBConnectV2.DateTimeToUnixTimestamp(utc));
