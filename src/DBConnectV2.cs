@@ -1003,7 +1003,7 @@ namespace CC1
                 {
 
                     case "NUM":
-                        return SerarchByNumber(searchText);
+                        return SearchByNumber(searchText);
                     case "PRE":
                         query = "SELECT * FROM customerclub WHERE shenase LIKE @search LIMIT 50";
                         break;
@@ -1049,7 +1049,7 @@ namespace CC1
 
         }
 
-        private List<Custommer> SerarchByNumber(string searchText)
+        private List<Custommer> SearchByNumber(string searchText)
         {
             List<Custommer> _custommerlist = new List<Custommer>();
             string query = "SELECT * FROM customernumberclub WHERE customernumbers LIKE @search LIMIT 50";
